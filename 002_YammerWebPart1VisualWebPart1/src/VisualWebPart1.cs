@@ -11,7 +11,7 @@ using Microsoft.SharePoint.WebPartPages;
 namespace YammerWebPart1.VisualWebPart1
 {
     [ToolboxItemAttribute(false)]
-    public class VisualWebPart1 : WebPart
+    public class VisualWebPart1 : Microsoft.SharePoint.WebPartPages.WebPart
     {
         //string hold path to user control ascx file
         const string _ascxPath = @"~/_CONTROLTEMPLATES/15/YammerWebPart1/VisualWebPart1/VisualWebPart1UserControl.ascx";
