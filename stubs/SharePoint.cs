@@ -1,8 +1,12 @@
 // Stand-in for SharePoint's server assembly (Microsoft.SharePoint), the host that runs these web
 // parts: only what the web parts, their user controls and the host page call. Not SharePoint.
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Web.UI;
+using System.Web.UI.WebControls.WebParts;
 
 namespace Microsoft.SharePoint
 {
@@ -134,13 +138,40 @@ namespace Microsoft.SharePoint.WebPartPages
 
     /// <summary>
     /// Renders the child controls of each web part in it, in a div with the part's ID, without
-    /// ASP.NET's own web part frame.
+    /// ASP.NET's own web part frame. Keeps the parts' [Personalizable] properties, for every user,
+    /// in memory: each request starts with the values the last one ended with.
     /// </summary>
     public class WebPartZone : Control
     {
+        static readonly ConcurrentDictionary<string, string> Saved = new ConcurrentDictionary<string, string>();
+
+        IEnumerable<System.Web.UI.WebControls.WebParts.WebPart> Parts =>
+            Controls.OfType<System.Web.UI.WebControls.WebParts.WebPart>();
+
+        static IEnumerable<PropertyInfo> Personalizable(Control part) =>
+            part.GetType().GetProperties().Where(property => property.IsDefined(typeof(PersonalizableAttribute)));
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            foreach (var part in Parts)
+                foreach (PropertyInfo property in Personalizable(part))
+                    if (Saved.TryGetValue(part.ID + "." + property.Name, out string value))
+                        property.SetValue(part, new ObjectStateFormatter().Deserialize(value));
+        }
+
+        // Runs after the post back's events, which may have changed the properties.
+        protected override void OnPreRender(EventArgs e)
+        {
+            foreach (var part in Parts)
+                foreach (PropertyInfo property in Personalizable(part))
+                    Saved[part.ID + "." + property.Name] = new ObjectStateFormatter().Serialize(property.GetValue(part));
+            base.OnPreRender(e);
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
-            foreach (var part in Controls.OfType<System.Web.UI.WebControls.WebParts.WebPart>())
+            foreach (var part in Parts)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Id, part.ClientID);
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);

@@ -29,6 +29,17 @@ public class PageTests
     static string Bound(string output) =>
         Regex.Match(output, "class=\"yammer-discussion\" data-discussion=\"(\\w+)\"").Groups[1].Value;
 
+    // Posts the page back as its drop-down does when the editor picks the discussion called name.
+    static async Task<string> Choose(string page, string name)
+    {
+        var form = Regex.Matches(page, "<input type=\"hidden\" name=\"(\\w+)\" id=\"\\w+\" value=\"(.*?)\" />")
+            .ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        form["__EVENTTARGET"] = "discussionsOption";
+        form["discussionsOption"] = name;
+        HttpResponseMessage response = await Client.PostAsync(Url, new FormUrlEncodedContent(form));
+        return await response.Content.ReadAsStringAsync();
+    }
+
     [Fact]
     public async Task Project2PartHasItsStylesheetsAndJQueryBeforeCore()
     {
@@ -51,7 +62,7 @@ public class PageTests
     }
 
     [Fact]
-    public async Task EditPaneListsTheDiscussionsAndAChoiceIsBound()
+    public async Task EditPaneListsTheDiscussionsAndAChoiceIsBoundAndKept()
     {
         string page = await Get();
         Assert.Equal(new[] { "CustomPropertyToolPart", "WebPartToolPart", "OptionsToolpart" },
@@ -60,14 +71,15 @@ public class PageTests
         Assert.Equal(new[] { "selected=\"selected\" value=\"messages", "value=\"feed", "value=\"algo", "value=\"following" },
             Regex.Matches(page, "<option (.*?)\">").Select(m => m.Groups[1].Value));
 
-        var form = Regex.Matches(page, "<input type=\"hidden\" name=\"(\\w+)\" id=\"\\w+\" value=\"(.*?)\" />")
-            .ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
-        form["__EVENTTARGET"] = "discussionsOption";
-        form["discussionsOption"] = "algo";
-        HttpResponseMessage response = await Client.PostAsync(Url, new FormUrlEncodedContent(form));
-        string after = await response.Content.ReadAsStringAsync();
+        string after = await Choose(page, "algo");
+        // The choice is kept for the next request; choosing "messages" puts the default back.
+        string reloaded = await Get();
+        await Choose(reloaded, "messages");
 
-        Assert.Equal("algo", Bound(Output(after, "YammerPart")));
-        Assert.Contains("<option selected=\"selected\" value=\"algo\">Top conversations</option>", after);
+        foreach (string output in new[] { after, reloaded })
+        {
+            Assert.Equal("algo", Bound(Output(output, "YammerPart")));
+            Assert.Contains("<option selected=\"selected\" value=\"algo\">Top conversations</option>", output);
+        }
     }
 }

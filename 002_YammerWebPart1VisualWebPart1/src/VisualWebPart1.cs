@@ -24,6 +24,7 @@ namespace YammerWebPart1.VisualWebPart1
         }
 
         //holds the current discussion option chosen
+        [Personalizable(PersonalizationScope.Shared)]
         public Discussion ChosenDiscussion { get; set; }
 
         //webpart user control instance
@@ -113,6 +114,7 @@ namespace YammerWebPart1.VisualWebPart1
         }
 
         //class to hold our discussion options
+        [System.Serializable]
         public class Discussion
         {
             public string Name { get; set; }
