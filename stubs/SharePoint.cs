@@ -148,24 +148,26 @@ namespace Microsoft.SharePoint.WebPartPages
         IEnumerable<System.Web.UI.WebControls.WebParts.WebPart> Parts =>
             Controls.OfType<System.Web.UI.WebControls.WebParts.WebPart>();
 
-        static IEnumerable<PropertyInfo> Personalizable(Control part) =>
-            part.GetType().GetProperties().Where(property => property.IsDefined(typeof(PersonalizableAttribute)));
+        // Each part's [Personalizable] property, with the key its value is saved under.
+        IEnumerable<(Control part, PropertyInfo property, string key)> Personalizable =>
+            from part in Parts
+            from property in part.GetType().GetProperties()
+            where property.IsDefined(typeof(PersonalizableAttribute))
+            select ((Control)part, property, part.ID + "." + property.Name);
 
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
-            foreach (var part in Parts)
-                foreach (PropertyInfo property in Personalizable(part))
-                    if (Saved.TryGetValue(part.ID + "." + property.Name, out string value))
-                        property.SetValue(part, new ObjectStateFormatter().Deserialize(value));
+            foreach (var (part, property, key) in Personalizable)
+                if (Saved.TryGetValue(key, out string value))
+                    property.SetValue(part, new ObjectStateFormatter().Deserialize(value));
         }
 
         // Runs after the post back's events, which may have changed the properties.
         protected override void OnPreRender(EventArgs e)
         {
-            foreach (var part in Parts)
-                foreach (PropertyInfo property in Personalizable(part))
-                    Saved[part.ID + "." + property.Name] = new ObjectStateFormatter().Serialize(property.GetValue(part));
+            foreach (var (part, property, key) in Personalizable)
+                Saved[key] = new ObjectStateFormatter().Serialize(property.GetValue(part));
             base.OnPreRender(e);
         }
 
