@@ -1,5 +1,6 @@
-<%-- Host page of the SharePoint stand-in: a web part zone with both web parts, the 002 user
-     control once more on its own, and the edit pane of the 002 web part. --%>
+<%-- Host page of the SharePoint stand-in: a web part zone with both web parts, the
+     YammerWebPart1 user control once more on its own, and the edit pane of the YammerWebPart1 web
+     part. --%>
 <%@ Page Language="C#" AutoEventWireup="true" %>
 <%@ Register TagPrefix="WebPartPages" Namespace="Microsoft.SharePoint.WebPartPages" Assembly="Microsoft.SharePoint" %>
 <%@ Register TagPrefix="Project2" Namespace="VisualWebPartProject2.VisualWebPart1" Assembly="VisualWebPartProject2" %>
