@@ -75,13 +75,13 @@ namespace YammerWebPart1.VisualWebPart1
          protected override void CreateChildControls()
         {
 
-             System.Web.UI.Control UserControl = this.Page.LoadControl(_ascxPath);
+             System.Web.UI.Control control = this.Page.LoadControl(_ascxPath);
 
-            this.Controls.Add(UserControl);
+            this.Controls.Add(control);
 
 
             //need to pass web part configurations to user control
-            this.UserControl = (VisualWebPart1UserControl)UserControl;
+            this.UserControl = (VisualWebPart1UserControl)control;
             // Handing the web part to the user control gives it access to ChosenDiscussion when it
             // binds.
             this.UserControl.WP = this;
