@@ -39,13 +39,13 @@ namespace YammerWebPart1.VisualWebPart1.CustomTools
 
             // The cast yields null if the pane's selected web part is another type, and the loop
             // below would then throw.
-            VisualWebPart1 TWP = this.ParentToolPane.SelectedWebPart as VisualWebPart1;
+            VisualWebPart1 webPart = this.ParentToolPane.SelectedWebPart as VisualWebPart1;
 
-            foreach (VisualWebPart1.Discussion d in TWP.Discussions)
+            foreach (VisualWebPart1.Discussion d in webPart.Discussions)
             {
                 // Equals compares by Name only, so the entry matching the saved choice is
                 // preselected even when it is a different instance.
-                if (d.Equals(TWP.ChosenDiscussion))
+                if (d.Equals(webPart.ChosenDiscussion))
                 {
                     discussionsOption.Items.Add(new ListItem
                         {
@@ -78,12 +78,12 @@ namespace YammerWebPart1.VisualWebPart1.CustomTools
         //save state for the chosen discussion
         void discussionsOption_SelectedIndexChanged(object sender, EventArgs e)
         {
-            VisualWebPart1 TWP = this.ParentToolPane.SelectedWebPart as VisualWebPart1;
+            VisualWebPart1 webPart = this.ParentToolPane.SelectedWebPart as VisualWebPart1;
             int i = discussionsOption.SelectedIndex;
 
             // The index maps straight into Discussions because the items were added in the same
             // order; reordering either side breaks this mapping.
-            TWP.ChosenDiscussion = TWP.Discussions[i];
+            webPart.ChosenDiscussion = webPart.Discussions[i];
         }
 
         public override void ApplyChanges()
