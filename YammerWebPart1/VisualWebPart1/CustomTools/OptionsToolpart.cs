@@ -79,11 +79,10 @@ namespace YammerWebPart1.VisualWebPart1.CustomTools
         void discussionsOption_SelectedIndexChanged(object sender, EventArgs e)
         {
             VisualWebPart1 webPart = this.ParentToolPane.SelectedWebPart as VisualWebPart1;
-            int i = discussionsOption.SelectedIndex;
 
             // The index maps straight into Discussions because the items were added in the same
             // order; reordering either side breaks this mapping.
-            webPart.ChosenDiscussion = webPart.Discussions[i];
+            webPart.ChosenDiscussion = webPart.Discussions[discussionsOption.SelectedIndex];
         }
 
         public override void ApplyChanges()
